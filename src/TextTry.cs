@@ -565,6 +565,7 @@ public class TextTry : MonoBehaviour
         AnimateConversationEnd(); // Play ending animation
 
         onConversationEnd?.Invoke(); // Invoke the global conversation end event
+        ConversationManager.EndConversation(this);
     }
 
     public void ChangeConversation(string conversationName)
@@ -666,7 +667,7 @@ public class TextTry : MonoBehaviour
 
     public void StartDisplayingConversation()
     {
-        if (!isConversationActive)
+        if (!isConversationActive && ConversationManager.TryStartConversation(this))
         {
             isConversationActive = true;
             // Starting does not type the first line. The first click on the trigger does that.

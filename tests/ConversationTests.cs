@@ -103,6 +103,26 @@ public class ConversationTests : SceneTest
     }
 
     [Fact]
+    public void OnlyOneConversationRunsAtATime()
+    {
+        TextTry first = Dialogue("first", 0, Talk("a", "A"));
+        TextTry second = Dialogue("second", 5, Talk("b", "B"));
+        int secondStarts = 0;
+        second.onConversationStart.AddListener(() => secondStarts++);
+
+        first.StartDisplayingConversation();
+        second.StartDisplayingConversation();
+        Assert.Equal(0, secondStarts);
+        Assert.Equal("", Read(second));
+
+        Read(first);
+        Read(first);
+        second.StartDisplayingConversation();
+        Assert.Equal(1, secondStarts);
+        Assert.Equal("B", Read(second));
+    }
+
+    [Fact]
     public void WrongAnswerFiresItsEventsAndForcesTheWrongConversation()
     {
         var fired = new List<string>();

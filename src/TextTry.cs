@@ -338,6 +338,8 @@ public class TextTry : MonoBehaviour
 
             Debug.Log($"Next conversation name: {nextConversationName}");
 
+            conversations[currentConversationIndex].onCorrectEvents?.ForEach(e => e?.Invoke());
+
             // Reset buttons
             ResetButtonsToNormal();
 

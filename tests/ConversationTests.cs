@@ -147,6 +147,24 @@ public class ConversationTests : SceneTest
     }
 
     [Fact]
+    public void CorrectAnswerFiresItsEventsAndForcesTheCorrectConversation()
+    {
+        var fired = new List<string>();
+        SimpleButton yes = Button("yes", 3);
+        TextTry textTry = Quiz(fired, out TextTry.Conversation quiz);
+        quiz.correctButtons = new List<SimpleButton> { yes };
+        quiz.onCorrectEvents = new List<UnityEvent> { Counter(fired, "correct") };
+        quiz.correctNextConversationName = "next";
+
+        Read(textTry);
+        Click(textTry);
+        Click(yes);
+        Frames(10);
+        Assert.Equal(new[] { "asked", "correct" }, fired);
+        Assert.Equal("Next", textTry.textDisplay.text);
+    }
+
+    [Fact]
     public void ConversationsAreSwitchedByNameButNotWhileOneRuns()
     {
         TextTry textTry = Dialogue("npc", 0, Talk("a", "A"), Talk("b", "B"), Talk("c", "C"));

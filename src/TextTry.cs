@@ -39,8 +39,8 @@ public class TextTry : MonoBehaviour
     private int currentConversationIndex = -1; // Start as -1 to prevent unintended triggering
     /// <summary>
     /// Kept apart from currentLineIndex because DisplayNextLine bumps currentLineIndex straight
-    /// after starting the typing coroutine. CompleteCurrentLine needs the index of the line still
-    /// on screen.
+    /// after starting the typing coroutine. CompleteCurrentLine and TypeLine need the index of the
+    /// line still on screen.
     /// </summary>
     private int activeLineIndex = -1; // Tracks which line is currently typing
     private int currentLineIndex = 0;  // Track what line is next
@@ -484,9 +484,9 @@ public class TextTry : MonoBehaviour
         isTyping = false;
 
         // Play the line's audio clip after typing is complete
-        if (currentLineIndex < conversations[currentConversationIndex].audioClips?.Length)
+        if (activeLineIndex < conversations[currentConversationIndex].audioClips?.Length)
         {
-            audioSource.clip = conversations[currentConversationIndex].audioClips[currentLineIndex];
+            audioSource.clip = conversations[currentConversationIndex].audioClips[activeLineIndex];
             if (audioSource.clip)
             {
                 audioSource.Play();

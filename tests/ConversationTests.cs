@@ -103,6 +103,24 @@ public class ConversationTests : SceneTest
     }
 
     [Fact]
+    public void EachLinePlaysItsOwnClipOnceTyped()
+    {
+        AudioClip first = new AudioClip();
+        AudioClip second = new AudioClip();
+        TextTry.Conversation talk = Talk("intro", "One", "Two");
+        talk.audioClips = new[] { first, second };
+        TextTry textTry = Dialogue("npc", 0, talk);
+        AudioSource audio = textTry.GetComponent<AudioSource>();
+        textTry.StartDisplayingConversation();
+
+        Read(textTry);
+        Assert.Same(first, audio.clip);
+        Assert.True(audio.isPlaying);
+        Read(textTry);
+        Assert.Same(second, audio.clip);
+    }
+
+    [Fact]
     public void OnlyOneConversationRunsAtATime()
     {
         TextTry first = Dialogue("first", 0, Talk("a", "A"));

@@ -294,8 +294,7 @@ public class TextTry : MonoBehaviour
     }
 
     /// <summary>
-    /// Calls DisplayNextLine at the same currentLineIndex that froze. If that line is still flagged
-    /// in freezeLines, the question is asked again.
+    /// Moves past the frozen line and goes on with the line after it.
     /// </summary>
     public void UnfreezeLine()
     {
@@ -318,6 +317,7 @@ public class TextTry : MonoBehaviour
         isCorrectResponse = false;
         isWrongResponse = false;
 
+        currentLineIndex++; // The frozen line is done
         DisplayNextLine(); // Proceed to the next line of the conversation
     }
 
@@ -378,7 +378,7 @@ public class TextTry : MonoBehaviour
         InvokeEvents(conversations[currentConversationIndex].onGoodEvents);
 
         // An empty next name means the answer only fires its events and resumes the current
-        // conversation at the frozen line.
+        // conversation after the frozen line.
         if (!string.IsNullOrEmpty(conversations[currentConversationIndex].goodNextConversationName))
         {
             ForceChangeConversation(conversations[currentConversationIndex].goodNextConversationName);

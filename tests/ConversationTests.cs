@@ -183,6 +183,25 @@ public class ConversationTests : SceneTest
     }
 
     [Fact]
+    public void GoodAnswerWithoutNextConversationGoesOnAfterTheQuestion()
+    {
+        var fired = new List<string>();
+        SimpleButton good = Button("good", 3);
+        good.onClick.AddListener(() => fired.Add("normal click"));
+        TextTry textTry = Quiz(fired, out TextTry.Conversation quiz);
+        quiz.goodButtons = new List<SimpleButton> { good };
+        quiz.onGoodEvents = new List<UnityEvent> { Counter(fired, "good") };
+
+        Read(textTry);
+        Click(textTry);
+        Click(good);
+        Frames(10);
+        Assert.Equal("After", textTry.textDisplay.text);
+        Click(good);
+        Assert.Equal(new[] { "asked", "good", "normal click" }, fired);
+    }
+
+    [Fact]
     public void ConversationsAreSwitchedByNameButNotWhileOneRuns()
     {
         TextTry textTry = Dialogue("npc", 0, Talk("a", "A"), Talk("b", "B"), Talk("c", "C"));

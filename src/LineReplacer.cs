@@ -7,10 +7,12 @@ using TMPro;
 public class LineReplacer
 {
     private TextTry.Conversation currentConversation;
+    private string[] originalLines;
 
     public LineReplacer(TextTry.Conversation conversation)
     {
         currentConversation = conversation;
+        originalLines = conversation?.lines;
     }
 
     /// <summary>
@@ -31,8 +33,8 @@ public class LineReplacer
         // Reset the conversation lines to their original values, if available
         if (currentConversation?.lines != null)
         {
-            // Assigns the lines array to itself, so nothing changes.
-            currentConversation.lines = currentConversation.lines;
+            // The lines kept when this replacer was made come back.
+            currentConversation.lines = originalLines;
         }
     }
 }

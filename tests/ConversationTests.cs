@@ -218,4 +218,19 @@ public class ConversationTests : SceneTest
         Frames(5);
         Assert.Equal("C", textTry.textDisplay.text);
     }
+
+    [Fact]
+    public void LineReplacerSwapsInReplacementsAndBringsBackTheOriginals()
+    {
+        TextTry.Conversation talk = new TextTry.Conversation { lines = new[] { "first" }, replacementLines = new string[0] };
+        LineReplacer replacer = new LineReplacer(talk);
+
+        replacer.LoadReplacementLines();
+        Assert.Equal(new[] { "first" }, talk.lines);
+        talk.replacementLines = new[] { "again" };
+        replacer.LoadReplacementLines();
+        Assert.Equal(new[] { "again" }, talk.lines);
+        replacer.ResetConversationLines();
+        Assert.Equal(new[] { "first" }, talk.lines);
+    }
 }

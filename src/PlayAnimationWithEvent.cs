@@ -42,9 +42,9 @@ public class PlayAnimationWithEvent : MonoBehaviour
 
     private IEnumerator CheckAnimationCompletion()
     {
-        // The state change from Play shows up only after the next Animator update, so on this
-        // frame the old state may still be current and the loop can exit without firing; it also
-        // exits silently if something else takes over.
+        // The state change from Play shows up only after the next Animator update, so the check
+        // waits a frame first; the loop exits silently if something else takes over.
+        yield return null;
         while (animator.GetCurrentAnimatorStateInfo(0).IsName(animationName))
         {
             // normalizedTime reaches 1 at the end of the first pass, so looping clips also

@@ -51,4 +51,23 @@ public class AnimationTests : SceneTest
         Frames(1);
         Assert.Equal(0.4f, proximity.animator.GetFloat("Progress"), 5);
     }
+
+    [Fact]
+    public void PlayAnimationWithEventGoesIdleAndFiresOnceThePassEnds()
+    {
+        PlayAnimationWithEvent player = Add<PlayAnimationWithEvent>("hero");
+        Animator animator = player.gameObject.AddComponent<Animator>();
+        player.animationName = "Jump";
+        player.idleStateName = "Idle";
+        int fired = 0;
+        player.onAnimationComplete.AddListener(() => fired++);
+        Frames(1);
+
+        player.PlayAnimationAndTriggerEvent();
+        Frames(5);
+        Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Jump"));
+        Frames(20);
+        Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
+        Assert.Equal(1, fired);
+    }
 }

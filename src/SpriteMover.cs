@@ -14,8 +14,7 @@ public class SpriteMover : MonoBehaviour
 
     private void Update()
     {
-        // Once the target is reached, the event is invoked again on every following frame while
-        // the component is enabled.
+        // Once the target is reached, the event is invoked once and the component disables itself.
         if (!hasReachedTarget)
         {
             MoveToTarget();
@@ -27,6 +26,7 @@ public class SpriteMover : MonoBehaviour
             {
                 onFallComplete.Invoke();
             }
+            this.enabled = false;
         }
     }
 

@@ -149,6 +149,24 @@ public class MovementTests : SceneTest
     }
 
     [Fact]
+    public void SpriteMoverArrivesAtMoveSpeedAndFiresOnce()
+    {
+        SpriteMover mover = Add<SpriteMover>("rock");
+        Set(mover, "targetPosition", At("ground", 0, -2).transform);
+        Set(mover, "moveSpeed", 1f);
+        var onFallComplete = new SpriteMover.FallEvent();
+        int fired = 0;
+        onFallComplete.AddListener(() => fired++);
+        Set(mover, "onFallComplete", onFallComplete);
+
+        Frames(10);
+        Assert.True(mover.transform.position == V(0, -1));
+        Frames(50);
+        Assert.True(mover.transform.position == V(0, -2));
+        Assert.Equal(1, fired);
+    }
+
+    [Fact]
     public void SquishNarrowsXOverTheDurationAndDesquishBringsItBack()
     {
         SquishDesquishSprite squish = Add<SquishDesquishSprite>("blob");

@@ -10,6 +10,7 @@ public class AnimationTests : SceneTest
         afterAnim.targetLoopCount = 2;
         int fired = 0;
         afterAnim.onAnimationEnd.AddListener(() => fired++);
+        Frames(1);
 
         for (int i = 0; i < 5; i++)
         {

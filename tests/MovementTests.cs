@@ -7,6 +7,7 @@ public class MovementTests : SceneTest
     public void CameraMoverTakesTheTargetsXAndYWithItsOwnZ()
     {
         CameraMover mover = Add<CameraMover>("camera");
+        Frames(1);
 
         mover.MoveCameraToTarget(At("target", 3, 4).transform);
         Assert.True(mover.transform.position == V(3, 4, -10));
@@ -189,6 +190,7 @@ public class MovementTests : SceneTest
         SwitchPosition switcher = Add<SwitchPosition>("switch");
         switcher.sprite1 = At("one", 1, 0).transform;
         switcher.sprite2 = At("two", 2, 0).transform;
+        Frames(1);
 
         switcher.Switch();
         Assert.True(switcher.sprite1.position == V(2, 0));

@@ -99,7 +99,11 @@ public class SceneObjectTests : SceneTest
     [Fact]
     public void QuitEndsTheRun()
     {
-        Add<Quit>("quit").QuitGame();
+        SimpleButton button = Add<SimpleButton>("quit");
+        button.gameObject.AddComponent<Collider2D>();
+        button.onClick.AddListener(button.gameObject.AddComponent<Quit>().QuitGame);
+
+        Click(button);
         Assert.True(Engine.hasQuit);
     }
 
@@ -148,6 +152,7 @@ public class SceneObjectTests : SceneTest
             child.transform.parent = manager.parentObject.transform;
         }
         children[1].SetActive(false);
+        Frames(1);
 
         manager.DeactivateSpritesExceptOne(children[1]);
         Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(children, child => child.activeSelf));

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.LiveComponents().OfType<Camera>().FirstOrDefault(camera => camera.enabled);
+        public static Camera main => Engine.LiveComponents().OfType<Camera>().FirstOrDefault(Engine.Runs);
 
         /// <summary>
         /// One world unit a pixel, with the screen's origin on the camera.
@@ -27,7 +27,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Collider2D OverlapPoint(Vector2 point) =>
-            Engine.LiveComponents().OfType<Collider2D>().FirstOrDefault(collider => collider.enabled
+            Engine.LiveComponents().OfType<Collider2D>().FirstOrDefault(collider => Engine.Runs(collider)
                 && Math.Abs(point.x - collider.bounds.center.x) <= collider.size.x / 2
                 && Math.Abs(point.y - collider.bounds.center.y) <= collider.size.y / 2);
     }

@@ -88,7 +88,7 @@ namespace UnityEngine
         internal static List<Component> LiveComponents() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
 
-        private static bool Runs(Component component) =>
+        internal static bool Runs(Component component) =>
             component && component.gameObject.activeInHierarchy && (!(component is Behaviour behaviour) || behaviour.enabled);
 
         private static void SendAll(Component target, string message)

@@ -338,7 +338,7 @@ public class TextTry : MonoBehaviour
 
             Debug.Log($"Next conversation name: {nextConversationName}");
 
-            conversations[currentConversationIndex].onCorrectEvents?.ForEach(e => e?.Invoke());
+            InvokeEvents(conversations[currentConversationIndex].onCorrectEvents);
 
             // Reset buttons
             ResetButtonsToNormal();

@@ -222,13 +222,13 @@ public class TextTry : MonoBehaviour
         if (allAudioClips.Length > 0)
         {
             int newClipIndex;
-            // The loop re-rolls only when there are at least 2 clips, so a single clip repeats
-            // instead of looping forever.
+            // The loop re-rolls only while another clip differs from the current one, so a single
+            // or repeated clip plays again instead of looping forever.
             do
             {
                 newClipIndex = UnityEngine.Random.Range(0, allAudioClips.Length);
             }
-            while (allAudioClips[newClipIndex] == audioSource.clip && allAudioClips.Length > 1); // To prevent repeating the same clip
+            while (allAudioClips[newClipIndex] == audioSource.clip && Array.Exists(allAudioClips, clip => clip != audioSource.clip)); // To prevent repeating the same clip
 
             audioSource.clip = allAudioClips[newClipIndex]; // Assign random clip
             audioSource.Play(); // Play the audio

@@ -110,13 +110,15 @@ public class ConversationTests : SceneTest
         TextTry.Conversation talk = Talk("intro", "One", "Two");
         talk.audioClips = new[] { first, second };
         TextTry textTry = Dialogue("npc", 0, talk);
+        textTry.allAudioClips = new[] { first, first };
         AudioSource audio = textTry.GetComponent<AudioSource>();
         textTry.StartDisplayingConversation();
 
         Read(textTry);
         Assert.Same(first, audio.clip);
         Assert.True(audio.isPlaying);
-        Read(textTry);
+        // The global clips hold only the clip already set, so it plays again rather than hanging.
+        Assert.True(System.Threading.Tasks.Task.Run(() => Read(textTry)).Wait(5000));
         Assert.Same(second, audio.clip);
     }
 

@@ -343,8 +343,15 @@ public class TextTry : MonoBehaviour
             // Reset buttons
             ResetButtonsToNormal();
 
-            // Force switch to the next conversation after the correct response
-            ForceChangeConversation(nextConversationName);
+            // Force switch to the next conversation after the correct response; without one, go on
+            if (!string.IsNullOrEmpty(nextConversationName))
+            {
+                ForceChangeConversation(nextConversationName);
+            }
+            else
+            {
+                UnfreezeLine();
+            }
         }
     }
     // For wrong responses
@@ -364,8 +371,15 @@ public class TextTry : MonoBehaviour
             // Reset buttons
             ResetButtonsToNormal();
 
-            // Change to wrong conversation
-            ForceChangeConversation(conversations[currentConversationIndex].wrongNextConversationName);
+            // Change to wrong conversation; without one, go on
+            if (!string.IsNullOrEmpty(conversations[currentConversationIndex].wrongNextConversationName))
+            {
+                ForceChangeConversation(conversations[currentConversationIndex].wrongNextConversationName);
+            }
+            else
+            {
+                UnfreezeLine();
+            }
         }
     }
 

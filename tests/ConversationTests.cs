@@ -201,6 +201,17 @@ public class ConversationTests : SceneTest
         Assert.Equal("After", textTry.textDisplay.text);
         Click(good);
         Assert.Equal(new[] { "asked", "good", "normal click" }, fired);
+
+        // A correct answer without a next conversation goes on the same way.
+        SimpleButton yes = Button("yes", -3);
+        quiz.correctButtons = new List<SimpleButton> { yes };
+        Read(textTry);
+        textTry.StartDisplayingConversation();
+        Read(textTry);
+        Click(textTry);
+        Click(yes);
+        Frames(10);
+        Assert.Equal("After", textTry.textDisplay.text);
     }
 
     [Fact]

@@ -37,6 +37,10 @@ public class FadeIn : MonoBehaviour
         }
         else
         {
+            // The last step above leaves the alpha just above zero, so it ends at zero here.
+            currentColor.a = 0f;
+            spriteRenderer.color = currentColor;
+
             // Invoke the event when fade-in completes
             if (onFadeInComplete != null)
             {

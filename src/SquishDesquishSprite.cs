@@ -36,8 +36,6 @@ public class SquishDesquishSprite : MonoBehaviour
             }
         }
 
-        // Both flags can be on at once, sharing squishTime; then each frame adds deltaTime twice
-        // and whichever runs second sets the scale.
         if (isDesquishing)
         {
             squishTime += Time.deltaTime;
@@ -60,6 +58,7 @@ public class SquishDesquishSprite : MonoBehaviour
     public void Squish()
     {
         isSquishing = true;
+        isDesquishing = false; // A desquish in progress stops
         squishTime = 0f; // Start squishing
     }
 
@@ -68,6 +67,7 @@ public class SquishDesquishSprite : MonoBehaviour
         // Recovery always starts from squishAmount, so calling this mid-squish makes the width
         // jump.
         isDesquishing = true;
+        isSquishing = false; // A squish in progress stops
         squishTime = 0f; // Start desquishing
     }
 }

@@ -497,10 +497,14 @@ public class TextTry : MonoBehaviour
 
         isTyping = false;
 
-        // Play the line's audio clip after typing is complete
-        if (activeLineIndex < conversations[currentConversationIndex].audioClips?.Length)
+        // Play the line's audio clip after typing is complete, from the replacement clips when
+        // replacement lines show
+        Conversation conversation = conversations[currentConversationIndex];
+        bool usingReplacements = conversation.hasBeenViewed && conversation.replacementLines.Length > 0;
+        AudioClip[] activeClips = usingReplacements ? conversation.replacementAudioClips : conversation.audioClips;
+        if (activeLineIndex < activeClips?.Length)
         {
-            audioSource.clip = conversations[currentConversationIndex].audioClips[activeLineIndex];
+            audioSource.clip = activeClips[activeLineIndex];
             if (audioSource.clip)
             {
                 audioSource.Play();

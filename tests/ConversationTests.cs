@@ -120,6 +120,14 @@ public class ConversationTests : SceneTest
         // The global clips hold only the clip already set, so it plays again rather than hanging.
         Assert.True(System.Threading.Tasks.Task.Run(() => Read(textTry)).Wait(5000));
         Assert.Same(second, audio.clip);
+
+        AudioClip again = new AudioClip();
+        talk.replacementLines = new[] { "Again" };
+        talk.replacementAudioClips = new[] { again };
+        Read(textTry);
+        textTry.StartDisplayingConversation();
+        Assert.Equal("Again", Read(textTry));
+        Assert.Same(again, audio.clip);
     }
 
     [Fact]

@@ -12,10 +12,10 @@ public class F : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.F))
         {
-            // 1. First reset all object positions
+            // First reset all object positions
             ResetObjectPositions();
 
-            // 2. Then load the scene
+            // Then load the scene
             if (!string.IsNullOrEmpty(sceneToLoad))
             {
                 SceneManager.LoadScene(sceneToLoad);
